@@ -817,11 +817,9 @@ namespace de_rentarix_find2bix
           MessageBox.Show(rm.GetString("Err_InvalidBaseDir") + "\r\n\r\n" + this.textBox_BaseDir.Text);
         }
       }
-      // These run on every click, including the early exits. RunWorkerAsync returns at once, so
-      // the "finished" label is set while the search is still running.
+      // These run on every click, including the early exits.
       this.button_Stop.Visible = true;
       this.button_Search.Visible = true;
-      this.StatusBar_StatusLabel.Text = rm.GetString("Lbl_Finished");
     }
 
     // System/Auslagerung Dateisuche
@@ -1117,6 +1115,7 @@ namespace de_rentarix_find2bix
       this.StatusBar_ProgressBar.Step = this.TotalFiles;
       this.StatusBar_ProgressBar.PerformStep();
       this.button_Stop.Enabled = false;
+      this.StatusBar_StatusLabel.Text = rm.GetString("Lbl_Finished");
 
       // Ergebisse anzeigen:
       this.textBox_ResultsInfo.Text = string.Format(rm.GetString("Lbl_HitsFilesDirs"), 
