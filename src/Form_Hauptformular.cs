@@ -521,10 +521,9 @@ namespace de_rentarix_find2bix
     //Datei OK-Button clicked
     private void button_chooseBaseDirectory_Click(object sender, EventArgs e)
     {// Ordnerauswahl
-      // Only a non-empty selection replaces the text, so an empty path never overwrites what is
-      // already there.
-      Dialog_ChooseRootDir.ShowDialog();
-      if (Dialog_ChooseRootDir.SelectedPath.Length > 0)
+      // Only a confirmed, non-empty selection replaces the text, so cancelling or an empty path
+      // never overwrites what is already there.
+      if (Dialog_ChooseRootDir.ShowDialog() == DialogResult.OK && Dialog_ChooseRootDir.SelectedPath.Length > 0)
       {
         textBox_BaseDir.Text = ((Dialog_ChooseRootDir.SelectedPath.ToString()));
       }
