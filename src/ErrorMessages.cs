@@ -27,8 +27,7 @@ namespace de_rentarix_find2bix
       this.textBox_ErrorMessages.Multiline = true;
       this.textBox_ErrorMessages.Name = "textBox_ErrorMessages";
       this.textBox_ErrorMessages.ReadOnly = true;
-      this.textBox_ErrorMessages.ScrollBars = ScrollBars.Both;
-      this.textBox_ErrorMessages.WordWrap = false;
+      this.textBox_ErrorMessages.ScrollBars = ScrollBars.Vertical;
       // 
       // button_Close
       // 
