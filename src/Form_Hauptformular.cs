@@ -765,6 +765,10 @@ namespace de_rentarix_find2bix
 
     private void button_Search_Click(object sender, EventArgs e)
     {
+      // A click while the worker still searches starts nothing: the worker is busy and still
+      // fills ResultList.
+      if (this.backgroundWorker_FileSearch.IsBusy) return;
+
       if (de_rentarix_find2bix.Properties.Settings.Default.ConserveLastSearch)
       {
         // Aktuelle Einstellungen merken
@@ -816,7 +820,7 @@ namespace de_rentarix_find2bix
           MessageBox.Show(rm.GetString("Err_InvalidBaseDir") + "\r\n\r\n" + this.textBox_BaseDir.Text);
         }
       }
-      // These run on every click, including the early exits.
+      // These run on every click that gets past the busy check, including the early exits.
       this.button_Stop.Visible = true;
       this.button_Search.Visible = true;
     }

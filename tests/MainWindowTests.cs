@@ -72,6 +72,8 @@ public class MainWindowTests
 
     Ui.Get<Button>(form, "button_Search").PerformClick();
     Assert.Equal(Ui.Messages.GetString("Lbl_Searching"), Ui.Status(form));
+    // A second click while the search runs starts nothing and clears nothing.
+    Ui.Get<Button>(form, "button_Search").PerformClick();
     Ui.WaitForEnd(form);
 
     Assert.Equal(new[] { root + "/sub/deeper/c.dat|4.88 KB ", root + "/sub/deeper|4.88 KB ", root + "/sub|4.98 KB " }, Ui.Listed(form));
