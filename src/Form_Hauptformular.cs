@@ -1013,9 +1013,23 @@ namespace de_rentarix_find2bix
         {
           path = file; // kann später im Fehlerfall verwendet werden
 
-          // Process...
-          long size = ProcessFile(worker, e, path);
-          dirSize += size;
+          // A file whose path is too long is reported on its own; the folder's other files are
+          // still processed and summed.
+          try
+          {
+            // Process...
+            long size = ProcessFile(worker, e, path);
+            dirSize += size;
+          }
+          catch (PathTooLongException)
+          {
+            this.ErrorMsgWin.textBox_ErrorMessages.Text +=
+              string.Format((rm.GetString("Err_FilePathTooLong")), path, path.Length.ToString()) + "\r\n\r\n";
+
+            // Filter routine
+            if (this.radioButton_FilterPathLength.Checked == true && PathLen_Rel == "≥")
+              AddFileToResultList(path, -1);
+          }
           fileIndex++; // hier wichtig im Fehlerfall
         }
       }
@@ -1024,24 +1038,11 @@ namespace de_rentarix_find2bix
         this.ErrorMsgWin.textBox_ErrorMessages.Text += e1.Message + "\r\n\r\n";
       }
       catch (PathTooLongException)
-      {
-        // path holds the last file that was reached. It is empty only when GetFiles itself failed.
-        if (path.Length > 0)
-        {
-          this.ErrorMsgWin.textBox_ErrorMessages.Text +=
-            string.Format((rm.GetString("Err_FilePathTooLong")), path, path.Length.ToString()) + "\r\n\r\n";
-
-          // Filter routine
-          if (this.radioButton_FilterPathLength.Checked == true && PathLen_Rel == "≥")
-            AddFileToResultList(path, -1);
-        }
-        else
-        {// paranoide absicherung... :-)
-          // The bound check keeps files[fileIndex] inside the array. When GetFiles threw, files is
-          // still the empty array, so nothing is added.
-          if (this.radioButton_FilterPathLength.Checked == true && PathLen_Rel == "≥" && fileIndex < files.Length)
-            AddFileToResultList(files[fileIndex], -1);
-        }
+      {// paranoide absicherung... :-)
+        // Only a failing GetFiles gets here. The bound check keeps files[fileIndex] inside the
+        // array; files is then still the empty array, so nothing is added.
+        if (this.radioButton_FilterPathLength.Checked == true && PathLen_Rel == "≥" && fileIndex < files.Length)
+          AddFileToResultList(files[fileIndex], -1);
       }
 
       return dirSize;

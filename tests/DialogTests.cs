@@ -8,20 +8,26 @@ using Xunit;
 public class DialogTests
 {
   [Fact]
-  public void ErrorsWindow_ShowsAFolderWhosePathIsTooLong()
+  public void ErrorsWindow_ShowsAFolderAndAFileWhosePathsAreTooLong()
   {
-    // Made level by level from inside its parent: the whole path is longer than Mono takes.
+    // Made level by level from inside its parent: the whole path is longer than Mono takes. The
+    // folder above the deepest holds nine 1-byte files and one whose name makes its path too long.
     string root = Ui.MakeTree(("a.bin", 1));
-    string level = new string('d', 200);
-    Ui.Shell("cd " + root + " && for i in $(seq 21); do mkdir " + level + " && cd " + level + " || exit 1; done");
-    string deepest = root + string.Concat(Enumerable.Repeat("/" + level, 21));
+    string level = new string('d', 200), longName = new string('f', 100);
+    Ui.Shell("cd " + root + " && for i in $(seq 20); do mkdir " + level + " && cd " + level + " || exit 1; done"
+      + " && mkdir " + level + " && touch " + longName + " && for f in $(seq 9); do printf x > $f; done");
+    string above = root + string.Concat(Enumerable.Repeat("/" + level, 20));
+    string deepest = above + "/" + level, tooLongFile = above + "/" + longName;
     Form_Hauptformular form = Ui.Open();
     for (int search = 0; search < 2; search++)
     {
       string shown = null;
       Ui.OnNextDialog(d => { shown = ((ErrorMessages)d).textBox_ErrorMessages.Text; d.Close(); });
       Ui.Search(form, root);
-      Assert.Equal(string.Format(Ui.Messages.GetString("Err_DirPathTooLong"), deepest, deepest.Length) + "\r\n\r\n", shown);
+      Assert.Equal(string.Format(Ui.Messages.GetString("Err_DirPathTooLong"), deepest, deepest.Length) + "\r\n\r\n"
+        + string.Format(Ui.Messages.GetString("Err_FilePathTooLong"), tooLongFile, tooLongFile.Length) + "\r\n\r\n", shown);
+      // The files after the one with the too-long path are still summed.
+      Assert.Contains(above + "|9 Bytes ", Ui.Listed(form));
     }
     form.Close();
   }
