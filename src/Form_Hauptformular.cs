@@ -1109,6 +1109,11 @@ namespace de_rentarix_find2bix
 
     private void backgroundWorker_FileSearch_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
     {
+      // An error that ended the walk early is shown in the errors window, so the partial list is
+      // not taken for a whole one.
+      if (e.Error != null)
+        this.ErrorMsgWin.textBox_ErrorMessages.Text += e.Error.Message + "\r\n\r\n";
+
       if (this.ErrorMsgWin.textBox_ErrorMessages.Text.Length > 0)
       {// Hauptform bekommt Fehlerausgaben -> Formauswahl aufrufen...
         this.ErrorMsgWin.ShowDialog();

@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using de_rentarix_find2bix;
@@ -8,16 +9,20 @@ using Xunit;
 public class DialogTests
 {
   [Fact]
-  public void ErrorsWindow_ShowsAFolderAndAFileWhosePathsAreTooLong()
+  public void ErrorsWindow_ShowsPathsTooLongAndTheErrorThatEndedTheWalk()
   {
     // Made level by level from inside its parent: the whole path is longer than Mono takes. The
     // folder above the deepest holds nine 1-byte files and one whose name makes its path too long.
+    // The base folder's Latin-1 file name cannot be opened under the name Mono reads for it: the
+    // walk ends with that error after the folders.
     string root = Ui.MakeTree(("a.bin", 1));
     string level = new string('d', 200), longName = new string('f', 100);
-    Ui.Shell("cd " + root + " && for i in $(seq 20); do mkdir " + level + " && cd " + level + " || exit 1; done"
+    Ui.Shell("cd " + root + " && touch $(printf 'caf\\351') && for i in $(seq 20); do mkdir " + level + " && cd " + level + " || exit 1; done"
       + " && mkdir " + level + " && touch " + longName + " && for f in $(seq 9); do printf x > $f; done");
     string above = root + string.Concat(Enumerable.Repeat("/" + level, 20));
     string deepest = above + "/" + level, tooLongFile = above + "/" + longName;
+    string unreadable = Directory.GetFiles(root).Single(file => file.StartsWith(root + "/caf"));
+    string notFound = Assert.Throws<FileNotFoundException>(() => new FileInfo(unreadable).Length).Message;
     Form_Hauptformular form = Ui.Open();
     for (int search = 0; search < 2; search++)
     {
@@ -25,7 +30,8 @@ public class DialogTests
       Ui.OnNextDialog(d => { shown = ((ErrorMessages)d).textBox_ErrorMessages.Text; d.Close(); });
       Ui.Search(form, root);
       Assert.Equal(string.Format(Ui.Messages.GetString("Err_DirPathTooLong"), deepest, deepest.Length) + "\r\n\r\n"
-        + string.Format(Ui.Messages.GetString("Err_FilePathTooLong"), tooLongFile, tooLongFile.Length) + "\r\n\r\n", shown);
+        + string.Format(Ui.Messages.GetString("Err_FilePathTooLong"), tooLongFile, tooLongFile.Length) + "\r\n\r\n"
+        + notFound + "\r\n\r\n", shown);
       // The files after the one with the too-long path are still summed.
       Assert.Contains(above + "|9 Bytes ", Ui.Listed(form));
     }
