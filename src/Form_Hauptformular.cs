@@ -18,6 +18,11 @@ namespace de_rentarix_find2bix
     public ErrorMessages ErrorMsgWin = new ErrorMessages();
     bool stopSearchNow = false;
     /// <summary>
+    /// Collects the search's error messages on the worker's thread. The errors window gets them only
+    /// in RunWorkerCompleted.
+    /// </summary>
+    string searchErrors = "";
+    /// <summary>
     /// Holds the entries until the search ends. The list view is filled from it only in
     /// RunWorkerCompleted.
     /// </summary>
@@ -795,7 +800,7 @@ namespace de_rentarix_find2bix
           this.stopSearchNow = false;
           this.button_Stop.Visible = true;
           this.button_Stop.Enabled = true;
-          ErrorMsgWin.textBox_ErrorMessages.Clear();
+          this.searchErrors = "";
           this.textBox_ResultsInfo.Text = "...";
           this.StatusBar_StatusLabel.Text = rm.GetString("Lbl_Searching");
           this.StatusBar_ProgressBar.Value = 0;
@@ -986,14 +991,14 @@ namespace de_rentarix_find2bix
           if (this.radioButton_FilterPathLength.Checked == true && PathLen_Rel == "≥")
             AddDirToResultList(dirPath, -1);
         }
-        this.ErrorMsgWin.textBox_ErrorMessages.Text += 
+        this.searchErrors += 
           string.Format((rm.GetString("Err_DirPathTooLong")), dirPath, dirPath.Length.ToString()) + "\r\n\r\n";
       }
       catch (UnauthorizedAccessException e1)
       {
         // dirPath is empty here when targetDirectory itself was refused, so the message then
         // carries no path.
-        this.ErrorMsgWin.textBox_ErrorMessages.Text += dirPath + e1.Message + "\r\n\r\n";
+        this.searchErrors += dirPath + e1.Message + "\r\n\r\n";
       }
 
 
@@ -1023,7 +1028,7 @@ namespace de_rentarix_find2bix
           }
           catch (PathTooLongException)
           {
-            this.ErrorMsgWin.textBox_ErrorMessages.Text +=
+            this.searchErrors +=
               string.Format((rm.GetString("Err_FilePathTooLong")), path, path.Length.ToString()) + "\r\n\r\n";
 
             // Filter routine
@@ -1035,7 +1040,7 @@ namespace de_rentarix_find2bix
       }
       catch (UnauthorizedAccessException e1)
       {
-        this.ErrorMsgWin.textBox_ErrorMessages.Text += e1.Message + "\r\n\r\n";
+        this.searchErrors += e1.Message + "\r\n\r\n";
       }
       catch (PathTooLongException)
       {// paranoide absicherung... :-)
@@ -1112,8 +1117,9 @@ namespace de_rentarix_find2bix
       // An error that ended the walk early is shown in the errors window, so the partial list is
       // not taken for a whole one.
       if (e.Error != null)
-        this.ErrorMsgWin.textBox_ErrorMessages.Text += e.Error.Message + "\r\n\r\n";
+        this.searchErrors += e.Error.Message + "\r\n\r\n";
 
+      this.ErrorMsgWin.textBox_ErrorMessages.Text = this.searchErrors;
       if (this.ErrorMsgWin.textBox_ErrorMessages.Text.Length > 0)
       {// Hauptform bekommt Fehlerausgaben -> Formauswahl aufrufen...
         this.ErrorMsgWin.ShowDialog();
