@@ -1060,7 +1060,7 @@ namespace de_rentarix_find2bix
       string path = (string)e.Argument;
 
       // Document Root: Falls ein Leerstring als Parameter kommt
-      if (path.Length <= 1)
+      if (path.Length == 0)
       {
         Console.WriteLine(rm.GetString("Err_NoRootDir"));
         Console.ReadKey();
