@@ -530,7 +530,7 @@ namespace de_rentarix_find2bix
       // never overwrites what is already there.
       if (Dialog_ChooseRootDir.ShowDialog() == DialogResult.OK && Dialog_ChooseRootDir.SelectedPath.Length > 0)
       {
-        textBox_BaseDir.Text = ((Dialog_ChooseRootDir.SelectedPath.ToString()));
+        textBox_BaseDir.Text = Dialog_ChooseRootDir.SelectedPath;
       }
     }
 
