@@ -992,7 +992,7 @@ namespace de_rentarix_find2bix
             AddDirToResultList(dirPath, -1);
         }
         this.searchErrors += 
-          string.Format((rm.GetString("Err_DirPathTooLong")), dirPath, dirPath.Length.ToString()) + "\r\n\r\n";
+          string.Format(rm.GetString("Err_DirPathTooLong"), dirPath, dirPath.Length) + "\r\n\r\n";
       }
       catch (UnauthorizedAccessException e1)
       {
@@ -1029,7 +1029,7 @@ namespace de_rentarix_find2bix
           catch (PathTooLongException)
           {
             this.searchErrors +=
-              string.Format((rm.GetString("Err_FilePathTooLong")), path, path.Length.ToString()) + "\r\n\r\n";
+              string.Format(rm.GetString("Err_FilePathTooLong"), path, path.Length) + "\r\n\r\n";
 
             // Filter routine
             if (this.radioButton_FilterPathLength.Checked == true && PathLen_Rel == "≥")
